@@ -1,0 +1,8 @@
+namespace MdsApi
+{
+    public enum ServerRole
+    {
+        Primary = 0,
+        Backup = 1
+    }
+}

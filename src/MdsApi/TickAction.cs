@@ -1,0 +1,9 @@
+namespace MdsApi
+{
+    public enum TickAction
+    {
+        Insert = 0, 
+        Update,
+        Delete
+    }
+}

@@ -1,0 +1,9 @@
+namespace MdsApi
+{
+    public enum TickType
+    {
+        Trade = 0,
+        Bid,
+        Ask
+    }
+}
