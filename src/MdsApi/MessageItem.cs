@@ -1,5 +1,4 @@
 using System;
-using MdsApi.MDS;
 
 namespace MdsApi
 {

@@ -10,6 +10,11 @@ namespace MdsApi
 	/// </summary>
 	internal static class MessageReader
 	{
+		static MessageReader()
+		{
+			Encoding.RegisterProvider( CodePagesEncodingProvider.Instance );
+		}
+
 		public static bool GetMessage( byte[] buff, int count, ref IMessage message )
 		{
 			if ( count < 2 )

@@ -78,7 +78,7 @@ namespace MdsApi
 		private void WriteFolderHeader(MemoryStream ms, IMessageFolder folder)
 		{
 			// write name
-			WriteFieldHeader(ms,(byte)FieldType.MessageFolder, (int) folder.Name);
+			WriteFieldHeader(ms,(byte)FieldType.Folder, (int) folder.Name);
 
 			// Each folder's subtree is measured again here, separately from the measurement done
 			// for its parent.

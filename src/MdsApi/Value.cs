@@ -725,7 +725,8 @@ namespace MdsApi
 			if ( !( obj is ValueDecimal ) )
 				return false;
 
-			if ( AsDecimal() == ( (ValueDecimal)obj ).AsDecimal() )
+			DecimalStruct other = ( (ValueDecimal)obj ).AsDecimal();
+			if ( theValue.Mantissa == other.Mantissa && theValue.Exponent == other.Exponent )
 				return true;
 			
 			return false;

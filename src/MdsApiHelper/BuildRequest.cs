@@ -357,12 +357,12 @@ namespace MdsApiHelper
             IMessageFolder selected_months = contin_contr.CreateChild(MessageFolderName.SelectedMonths);
 
             // set default values
-            contin_contr.AddItem(new MessageItem(FID.Trigger, (int)ContinuationContractTrigger.CCC_MONTH));
-            contin_contr.AddItem(new MessageItem(FID.Timing, (int)ContinuationContractTiming.CCT_ON_DAY));
-            contin_contr.AddItem(new MessageItem(FID.Pricing, (int)ContinuationContractPricing.CCP_ADD_GAP_DIFF));
-            contin_contr.AddItem(new MessageItem(FID.Accumulation, (int)ContinuationContractAccumulation.CCA_ACCUMULATE));
-            contin_contr.AddItem(new MessageItem(FID.FromDate, (int)ContinuationContractFromContDate.CCFD_FIRSTNTFC));
-            contin_contr.AddItem(new MessageItem(FID.Confirmation, (int)ContinuationContractConfirmation.CCC_CONFIRM));
+            contin_contr.AddItem(new MessageItem(FID.Trigger, (int)ContinuationContractTrigger.Date));
+            contin_contr.AddItem(new MessageItem(FID.Timing, (int)ContinuationContractTiming.Anticipate));
+            contin_contr.AddItem(new MessageItem(FID.Pricing, (int)ContinuationContractPricing.CloseOldCloseNew));
+            contin_contr.AddItem(new MessageItem(FID.Accumulation, (int)ContinuationContractAccumulation.BackAdjust));
+            contin_contr.AddItem(new MessageItem(FID.FromDate, (int)ContinuationContractFromContDate.StartOfMonth));
+            contin_contr.AddItem(new MessageItem(FID.Confirmation, (int)ContinuationContractConfirmation.FirstTrigger));
             contin_contr.AddItem(new MessageItem(FID.ForwardMonth, 1));
             contin_contr.AddItem(new MessageItem(FID.NumberOfDays, 15));
             contin_contr.AddItem(new MessageItem(FID.MonthPrior, 0));
