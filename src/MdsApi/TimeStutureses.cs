@@ -90,7 +90,7 @@ namespace MdsApi
         /// <returns>true, if a date is undefined, false otherwise</returns>
         public bool IsUndefined()
         {
-            return this == Undef.APIUndefDate;
+            return Equals(Undef.APIUndefDate);
         }
 
         public override int GetHashCode()
@@ -195,7 +195,7 @@ namespace MdsApi
         /// <returns>true, if a time is undefined, false otherwise</returns>
         public bool IsUndefined()
         {
-            return this == Undef.APIUndefTime;
+            return Equals(Undef.APIUndefTime);
         }
 
         public override int GetHashCode()
@@ -332,7 +332,7 @@ namespace MdsApi
         /// <returns>true, if a datetime is undefined, false otherwise</returns>
         public bool IsUndefined()
         {
-            return this == Undef.APIUndefDateTime;
+            return Equals(Undef.APIUndefDateTime);
         }
 
         public override int GetHashCode()

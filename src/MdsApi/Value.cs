@@ -423,7 +423,7 @@ namespace MdsApi
 
 		public override int GetHashCode()
 		{
-			return theValue.GetHashCode();
+			return System.Collections.StructuralComparisons.StructuralEqualityComparer.GetHashCode( theValue );
 		}
 
 		public override bool Equals( Object obj ) 
@@ -539,7 +539,7 @@ namespace MdsApi
 
 		public override bool IsUndefined()
 		{
-			return Undef.APIUndefDate == theValue;
+			return Undef.APIUndefDate.Equals( theValue );
 		}
 
 		public override int GetHashCode()
@@ -594,7 +594,7 @@ namespace MdsApi
 
 		public override bool IsUndefined()
 		{
-			return Undef.APIUndefTime == theValue;
+			return Undef.APIUndefTime.Equals( theValue );
 		}
 
 		public override int GetHashCode()
@@ -654,7 +654,7 @@ namespace MdsApi
 
 		public override bool IsUndefined()
 		{
-			return Undef.APIUndefDateTime == theValue;
+			return Undef.APIUndefDateTime.Equals( theValue );
 		}
 
 		public override int GetHashCode()
@@ -694,10 +694,11 @@ namespace MdsApi
 		// overridden methods
 		public override double AsDouble()
 		{
-			if ( theValue.Exponent > 0 )
-				return theValue.Mantissa * Math.Pow( 10, theValue.Exponent );
+			// The exponent is the wire's one signed byte, so (char)0xFE stands for -2.
+			if ( (sbyte) theValue.Exponent > 0 )
+				return theValue.Mantissa * Math.Pow( 10, (sbyte) theValue.Exponent );
 			
-			return theValue.Mantissa / Math.Pow( 10, theValue.Exponent );
+			return theValue.Mantissa / Math.Pow( 10, -(sbyte) theValue.Exponent );
 		}
 
 		public override DecimalStruct AsDecimal()
@@ -717,7 +718,7 @@ namespace MdsApi
 
 		public override int GetHashCode()
 		{
-			return theValue.GetHashCode();
+			return theValue.Mantissa ^ theValue.Exponent;
 		}
 
 		public override bool Equals( Object obj ) 

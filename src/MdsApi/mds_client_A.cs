@@ -88,15 +88,16 @@ namespace MdsApi
 		
 		/// <summary>
 		/// The period is in seconds, and values under 30 are raised to 30, so KeepAlive(10, 7)
-		/// fires every 30 000 ms. Each call stores the user id and creates a new timer. A
-		/// System.Timers.Timer repeats by default, so the checks continue for as long as the timer
-		/// lives.
+		/// fires every 30 000 ms. Each call stores the user id and replaces the timer. A
+		/// System.Timers.Timer repeats by default, so the checks continue until Dispose.
 		/// </summary>
 		public void KeepAlive(int iTimerPeriod,int userID)
 		{
 			if (iTimerPeriod < 30)
 				iTimerPeriod = 30;
 			m_UserID=userID;
+			if (timer != null)
+				timer.Dispose();
 			timer=new System.Timers.Timer();
 			timer.Elapsed+=new ElapsedEventHandler(OnTimedEvent);
 			timer.Interval=iTimerPeriod*1000;
@@ -153,13 +154,16 @@ namespace MdsApi
 
 		/// <summary>
 		/// disposing is true when called from Dispose and false from the finalizer. The managed
-		/// buffer is dropped only in the first case, while the native handle is released in both.
+		/// buffer and the keep-alive timer are dropped only in the first case, while the native
+		/// handle is released in both.
 		/// </summary>
 		protected virtual void Dispose(bool disposing)
 		{
 			if (disposing)
 			{
 				buffer = null;
+				if (timer != null)
+					timer.Dispose();
 			}
 
 			if (connection > 0)
@@ -241,6 +245,16 @@ namespace MdsApi
 			return OperationStatus.Timeout;
 		}
 
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				m_notificationTimer.Dispose();
+				m_event.Close();
+			}
+			base.Dispose(disposing);
+		}
+
 		private System.Timers.Timer m_notificationTimer;
 		private System.Threading.ManualResetEvent m_event;
 	}
@@ -271,7 +285,7 @@ namespace MdsApi
 			notification.AddItem(IMessageItem.New(FID.Description, "User logged from another IP"));
 			notification.AddItem(IMessageItem.New(FID.Reason, "Ejected by another login"));
 			notification.AddItem(IMessageItem.New(FID.ReasonCode, 3));
-			notification.AddItem(IMessageItem.New(FID.EjectedAddress, "1.2.3.4.1234"));
+			notification.AddItem(IMessageItem.New(FID.EjectedAddress, "1.2.3.4:1234"));
 			notification.AddItem(IMessageItem.New(FID.EjectorAddress, "4.3.2.1:4321"));
 		}
 	}

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using MdsApi;
 using MdsApiHelper;
 using MdsServer;
@@ -83,7 +84,8 @@ namespace MdsApi.Tests
 		[Fact]
 		public void KeepAliveSendsLoginChecks()
 		{
-			using ( IMDSClient client = Connected( IMDSClient.New() ) )
+			IMDSClient client = Connected( IMDSClient.New() );
+			using ( client )
 			{
 				client.KeepAlive( 10, 7 );
 				IMessage check = null;
@@ -92,6 +94,8 @@ namespace MdsApi.Tests
 				Assert.Equal( (int)MessageType.LoginCheckRequest, safe[MessageFolderName.Header][FID.MessageType].AsInteger() );
 				Assert.Equal( 7, safe[MessageFolderName.LoginCheckRequest][FID.UserID].AsInteger() );
 			}
+			FieldInfo timer = typeof( IMDSClient ).GetField( "timer", BindingFlags.NonPublic | BindingFlags.Instance );
+			Assert.False( ( (System.Timers.Timer)timer.GetValue( client ) ).Enabled );
 		}
 
 		[Fact]

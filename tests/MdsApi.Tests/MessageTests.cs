@@ -80,6 +80,8 @@ namespace MdsApi.Tests
 
 			Assert.NotEqual( IMessageItem.New( FID.RequestID, 1 ), IMessageItem.New( FID.RequestID, 1.0 ) );
 			Assert.NotEqual( IMessageItem.New( FID.RequestID, 1 ), IMessageItem.New( FID.LoginID, 1 ) );
+			Assert.Equal( new ValueBlob( new byte[] { 1, 2 } ).GetHashCode(), new ValueBlob( new byte[] { 1, 2 } ).GetHashCode() );
+			Assert.Equal( new ValueDecimal( 1234, (char)2 ).GetHashCode(), new ValueDecimal( 1234, (char)2 ).GetHashCode() );
 		}
 
 		[Fact]
@@ -124,22 +126,26 @@ namespace MdsApi.Tests
 			Assert.Equal( "2026-12-18", date.AsString() );
 			Assert.Equal( 18, date.AsDate().Day );
 			Assert.True( IMessageItem.New( FID.Date, Undef.APIUndefDate ).IsUndefined() );
+			Assert.True( IMessageItem.New( FID.Date, new DateStruct() ).IsUndefined() );
 
 			IMessageItem time = IMessageItem.New( FID.Date, new TimeStruct( 9, 5, 7 ) );
 			Assert.Equal( 90507, time.AsInteger() );
 			Assert.Equal( "09:05:07", time.AsString() );
 			Assert.True( IMessageItem.New( FID.Date, Undef.APIUndefTime ).IsUndefined() );
+			Assert.True( IMessageItem.New( FID.Date, new TimeStruct() ).IsUndefined() );
 
 			IMessageItem dateTime = IMessageItem.New( FID.DateTime, new DateTimeStruct( 2026, 12, 18, 9, 5, 7 ) );
 			Assert.Equal( "2026-12-18T09:05:07", dateTime.AsString() );
 			Assert.Equal( new DateStruct( 2026, 12, 18 ), dateTime.AsDate() );
 			Assert.Equal( new TimeStruct( 9, 5, 7 ), dateTime.AsTime() );
 			Assert.True( IMessageItem.New( FID.DateTime, Undef.APIUndefDateTime ).IsUndefined() );
+			Assert.True( IMessageItem.New( FID.DateTime, new DateTimeStruct() ).IsUndefined() );
 
 			IMessageItem dec = IMessageItem.New( FID.Price, 1234, (char)0 );
 			Assert.Equal( FieldType.Decimal32, dec.Type );
 			Assert.Equal( 1234, dec.AsDecimal().Mantissa );
 			Assert.Equal( 1234.0, dec.AsDouble() );
+			Assert.Equal( 12.34, IMessageItem.New( FID.Price, 1234, (char)0xFE ).AsDouble() );
 			Assert.Equal( IMessageItem.New( FID.Price, 1234, (char)2 ), IMessageItem.New( FID.Price, 1234, (char)2 ) );
 			Assert.NotEqual( IMessageItem.New( FID.Price, 1234, (char)2 ), IMessageItem.New( FID.Price, 1234, (char)3 ) );
 		}
@@ -154,6 +160,9 @@ namespace MdsApi.Tests
 			Assert.True( date.IsValid() );
 			Assert.False( new DateStruct( 2026, 2, 30 ).IsValid() );
 			Assert.True( Undef.APIUndefDate.IsUndefined() );
+			Assert.True( new DateStruct().IsUndefined() );
+			Assert.True( new TimeStruct().IsUndefined() );
+			Assert.True( new DateTimeStruct().IsUndefined() );
 			Assert.False( date.IsUndefined() );
 
 			TimeStruct time = new TimeStruct( 235959 );
