@@ -539,7 +539,7 @@ namespace MdsApi
 
 		public override bool IsUndefined()
 		{
-			return Undef.APIUndefDate.Equals( theValue );
+			return theValue.IsUndefined();
 		}
 
 		public override int GetHashCode()
@@ -594,7 +594,7 @@ namespace MdsApi
 
 		public override bool IsUndefined()
 		{
-			return Undef.APIUndefTime.Equals( theValue );
+			return theValue.IsUndefined();
 		}
 
 		public override int GetHashCode()
@@ -654,7 +654,7 @@ namespace MdsApi
 
 		public override bool IsUndefined()
 		{
-			return Undef.APIUndefDateTime.Equals( theValue );
+			return theValue.IsUndefined();
 		}
 
 		public override int GetHashCode()
