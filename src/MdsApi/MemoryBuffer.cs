@@ -19,9 +19,9 @@ namespace MdsApi
 		public MemoryBuffer()
 		{
 			this.memoryStream = new MemoryStream();
-			this.readPosition = (Int64) 0;
-			this.writePosition = (Int64) 0;
-			this.storedReadPosition = (Int64) 0;
+			this.readPosition = 0;
+			this.writePosition = 0;
+			this.storedReadPosition = 0;
 		}
 
 		public void WriteBytes(byte[] buffer)

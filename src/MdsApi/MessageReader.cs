@@ -196,7 +196,7 @@ namespace MdsApi
 					float msgFloat = BitConverter.ToSingle( buffer, position );
 					position +=4;
 
-					item = IMessageItem.New( (FID)fieldId, (double)msgFloat );
+					item = IMessageItem.New( (FID)fieldId, msgFloat );
 				}
 				break;
 
@@ -215,7 +215,7 @@ namespace MdsApi
 					if ( msgStringLength < 0 || position > buffer.Length || msgStringLength > buffer.Length - position )
 						break;
 
-					char[] charBuff = null;
+					char[] charBuff;
 
 					try
 					{

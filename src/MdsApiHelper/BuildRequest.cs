@@ -354,7 +354,7 @@ namespace MdsApiHelper
         {
             IMessageFolder contin_contr = m_Message.CreateFolder(MessageFolderName.ContinuationContractDescriptor);
 
-            IMessageFolder selected_months = contin_contr.CreateChild(MessageFolderName.SelectedMonths);
+            contin_contr.CreateChild(MessageFolderName.SelectedMonths);
 
             // set default values
             contin_contr.AddItem(new MessageItem(FID.Trigger, (int)ContinuationContractTrigger.Date));
@@ -699,7 +699,7 @@ namespace MdsApiHelper
             {
                 IMessageFolder symbolID = request.GetFolder(MessageFolderName.SymbolIdentification);
                 if (symbolID == null)
-                    symbolID = request.CreateChild(MessageFolderName.SymbolIdentification);
+                    request.CreateChild(MessageFolderName.SymbolIdentification);
 
                 AddRollingForward(sRootSymbolID, rollingFOffset);
             }
@@ -715,7 +715,7 @@ namespace MdsApiHelper
             {
                 IMessageFolder symbolID = request.GetFolder(MessageFolderName.SymbolIdentification);
                 if (symbolID == null)
-                    symbolID = request.CreateChild(MessageFolderName.SymbolIdentification);
+                    request.CreateChild(MessageFolderName.SymbolIdentification);
 
                 AddRollingForward(sRootSymbolID, rollingFOffset);
             }

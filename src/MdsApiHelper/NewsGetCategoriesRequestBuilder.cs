@@ -13,7 +13,7 @@ namespace MdsApiHelper
         public NewsGetCategoriesRequestBuilder()
         {
             MakeRequest(MessageType.NewsGetCategoriesRequest);
-            var subReq = m_Message.CreateFolder(MessageFolderName.NewsGetCategoriesRequest);
+            m_Message.CreateFolder(MessageFolderName.NewsGetCategoriesRequest);
         }
 
         /// <summary>

@@ -13,7 +13,7 @@ namespace MdsApiHelper
         public NewsGetLanguagesRequestBuilder()
         {
             MakeRequest(MessageType.NewsGetLanguagesRequest);
-            var subReq = m_Message.CreateFolder(MessageFolderName.NewsGetLanguagesRequest);
+            m_Message.CreateFolder(MessageFolderName.NewsGetLanguagesRequest);
         }
 
     }

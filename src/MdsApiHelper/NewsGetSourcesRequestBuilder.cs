@@ -13,7 +13,7 @@ namespace MdsApiHelper
         public NewsGetSourcesRequestBuilder()
         {
             MakeRequest(MessageType.NewsGetSourcesRequest);
-            var subReq = m_Message.CreateFolder(MessageFolderName.NewsGetSourcesRequest);
+            m_Message.CreateFolder(MessageFolderName.NewsGetSourcesRequest);
 
         }
 

@@ -52,7 +52,7 @@ namespace MdsApiHelper
         {
             MakeRequest(MessageType.QuoteRequest);
             var quoteRequest = m_Message.CreateFolder(MessageFolderName.QuoteRequest);
-            var symbol = quoteRequest.CreateChild(MessageFolderName.SymbolIdentification);
+            quoteRequest.CreateChild(MessageFolderName.SymbolIdentification);
             AddRollingForward(sRootSymbolID, rollingFOffset);
         }
 
@@ -65,7 +65,7 @@ namespace MdsApiHelper
         {
             MakeRequest(MessageType.QuoteRequest);
             var quoteRequest = m_Message.CreateFolder(MessageFolderName.QuoteRequest);
-            var symbol = quoteRequest.CreateChild(MessageFolderName.SymbolIdentification);
+            quoteRequest.CreateChild(MessageFolderName.SymbolIdentification);
             AddRollingForward(sRootSymbolID, rollingFOffset);
         }
 

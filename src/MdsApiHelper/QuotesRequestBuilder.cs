@@ -32,8 +32,8 @@ namespace MdsApiHelper
         {
             MakeRequest(MessageType.QuotesRequest);
             var quotesRequest = m_Message.CreateFolder(MessageFolderName.QuotesRequest);
-            var symContainer = quotesRequest.CreateChild(MessageFolderName.SymbolIdentificationContainer);
-            var fidContainer = quotesRequest.CreateChild(MessageFolderName.FIDContainer);
+            quotesRequest.CreateChild(MessageFolderName.SymbolIdentificationContainer);
+            quotesRequest.CreateChild(MessageFolderName.FIDContainer);
         }
 
         /// <summary>

@@ -3,7 +3,6 @@
  * missing subfolder yields an empty wrapper, and a missing field yields the default item, whose
  * accessors that take a fallback return the caller's value.
  */
-using semd=System.Text;
 using MdsApi;
 
 namespace MdsApiHelper
