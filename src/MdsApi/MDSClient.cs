@@ -37,14 +37,12 @@ namespace MdsApi
 		
 		public OperationStatus Connect(string serverName, ushort serverPort)
 		{
-			OperationStatus res = (OperationStatus) MDSConnection.MDSConnect(connection, serverName, serverPort, 0);
-			return res;		
+			return (OperationStatus) MDSConnection.MDSConnect(connection, serverName, serverPort, 0);
 		}
 		
 		public OperationStatus Connect(string serverName, ushort serverPort, int timeoutInMillisec)
 		{
-			OperationStatus res = (OperationStatus) MDSConnection.MDSConnect(connection, serverName, serverPort, timeoutInMillisec);
-			return res;
+			return (OperationStatus) MDSConnection.MDSConnect(connection, serverName, serverPort, timeoutInMillisec);
 		}
 				
 		public void Disconnect()
@@ -106,14 +104,14 @@ namespace MdsApi
 		
 		/// <summary>
 		/// Runs on a thread-pool thread each time the keep-alive timer fires. It builds a header
-		/// with message type 40 and request id 0, plus a LoginCheckRequest folder holding the
-		/// stored user id. With a user id of zero or less, nothing is sent.
+		/// with message type LoginCheckRequest and request id 0, plus a LoginCheckRequest folder
+		/// holding the stored user id. With a user id of zero or less, nothing is sent.
 		/// </summary>
 		private void OnTimedEvent(object source, ElapsedEventArgs e)
 		{
 			IMessage askMessage = new Message();
 			IMessageFolder headerFolder = askMessage.CreateFolder(MessageFolderName.Header);
-			headerFolder.AddItem(new MessageItem(FID.MessageType,40));
+			headerFolder.AddItem(new MessageItem(FID.MessageType,(int)MessageType.LoginCheckRequest));
 			headerFolder.AddItem(new MessageItem(FID.RequestID,0));
 			if (m_UserID>0)
 			{
@@ -268,16 +266,16 @@ namespace MdsApi
 		}
 
 		/// <summary>
-		/// Replaces message with a new logout notification. It has header type 25, request id 0,
-		/// and a LogoutNotification folder with a description, a reason, reason code 3 and the
-		/// ejected and ejector address strings.
+		/// Replaces message with a new logout notification. It has header type LogoutNotification,
+		/// request id 0, and a LogoutNotification folder with a description, a reason, reason code 3
+		/// and the ejected and ejector address strings.
 		/// </summary>
 		override protected void MakeNotification(ref IMessage message)
 		{
 			message = IMessage.New();
 			
 			IMessageFolder header = message.CreateFolder(MessageFolderName.Header);
-			header.AddItem(IMessageItem.New(FID.MessageType, 25));
+			header.AddItem(IMessageItem.New(FID.MessageType, (int)MessageType.LogoutNotification));
 			header.AddItem(IMessageItem.New(FID.RequestID, 0));
 
 			IMessageFolder notification = message.CreateFolder(MessageFolderName.LogoutNotification);
@@ -299,16 +297,16 @@ namespace MdsApi
 		}
 
 		/// <summary>
-		/// Builds a reload-items notification with header type 38 and four child folders. Each
-		/// child can hold several items under the same field id, such as four UniqueSymbolName
-		/// entries, so readers must iterate rather than look up a single item.
+		/// Builds a reload-items notification with header type ReloadItemsNotification and four child
+		/// folders. Each child can hold several items under the same field id, such as four
+		/// UniqueSymbolName entries, so readers must iterate rather than look up a single item.
 		/// </summary>
 		override protected void MakeNotification(ref IMessage message)
 		{
 			message = IMessage.New();
 			
 			IMessageFolder header = message.CreateFolder(MessageFolderName.Header);
-			header.AddItem(IMessageItem.New(FID.MessageType, 38));
+			header.AddItem(IMessageItem.New(FID.MessageType, (int)MessageType.ReloadItemsNotification));
 			header.AddItem(IMessageItem.New(FID.RequestID, 0));
 
 			IMessageFolder notification = message.CreateFolder(MessageFolderName.ReloadItemsNotification);
