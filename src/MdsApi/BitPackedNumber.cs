@@ -50,7 +50,7 @@ namespace MdsApi
 			}
 
 			if ((b[i] & 0x80) > 0)
-				Debug.Assert( false, "Error in BitPacketNumber ctor");
+				Debug.Assert( false, "Error in BitPackedNumber.ReadFromBuffer");
 
 			int[] mult = {1, 128, 16384};
 

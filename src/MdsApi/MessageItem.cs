@@ -31,10 +31,6 @@ namespace MdsApi
         }
 
 
-        #endregion
-
-        #region Implementation of IMessageItem2
-
         /// <inheritdoc/>
         /// <exclude/>  Excluded from documentation.
         public override int Size

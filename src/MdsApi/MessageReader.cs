@@ -314,16 +314,16 @@ namespace MdsApi
 		/// </summary>
 		private static void GetFieldIDAndTypeFromHeader( ref byte fieldType, ref int fieldID, byte[] buffer, ref int position )
 		{
-			byte id = buffer[position++];
+			byte header = buffer[position++];
 
-			fieldType = (byte)( id >> 3 );
+			fieldType = (byte)( header >> 3 );
 
 			int[] shift = { 65536, 256, 1 };
 
-			int i = ( ( id & 4 ) != 0 ) ? 0 : 1;
+			int i = ( ( header & 4 ) != 0 ) ? 0 : 1;
 
-			int byteLength = ( id & 0x03 );
-			fieldID = byteLength * shift[i++];
+			int idTopBits = ( header & 0x03 );
+			fieldID = idTopBits * shift[i++];
 
 			while( i < 3 )
 				fieldID += ( buffer[position++] * shift[i++] );

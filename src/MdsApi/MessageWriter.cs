@@ -53,8 +53,8 @@ namespace MdsApi
 			MemoryStream ms = new MemoryStream(size);
 			
 			// write header
-			byte lengthSize = (byte) (MAGIC_PATTERN | BitPackedNumber.GetNumberSize(length));
-			ms.WriteByte(lengthSize);
+			byte header = (byte) (MAGIC_PATTERN | BitPackedNumber.GetNumberSize(length));
+			ms.WriteByte(header);
 			BitPackedNumber.WriteToStream( ms, length );
 
 			return ms;

@@ -20,9 +20,9 @@ namespace MdsApiHelper
 			}
             
 			writer.WriteLine("* Message *");
-			IMessageFolderIterator iIt = message.GetFolders();
-			while( iIt.Fetch() )
-				PrintFolder(writer, "  ", iIt.Value);
+			IMessageFolderIterator folderIt = message.GetFolders();
+			while( folderIt.Fetch() )
+				PrintFolder(writer, "  ", folderIt.Value);
 
 			writer.WriteLine("* -- ");
 		}
@@ -32,27 +32,27 @@ namespace MdsApiHelper
 		/// value, and children use the prefix widened by two spaces, so a top-level folder's items
 		/// start with four spaces.
 		/// </summary>
-		static private void PrintFolder(TextWriter writer, string preffix, IMessageFolder value)
+		static private void PrintFolder(TextWriter writer, string prefix, IMessageFolder value)
 		{
-			string iPrefix = "  " + preffix;
-			writer.WriteLine("{0}Folder [{1}]({2})", preffix, value.Name.ToString(), (int) value.Name);
+			string childPrefix = "  " + prefix;
+			writer.WriteLine("{0}Folder [{1}]({2})", prefix, value.Name.ToString(), (int) value.Name);
 			
 			IMessageItemIterator itemIt = value.GetItems();
 			while( itemIt.Fetch() )
 			{
-				PrintItem(writer, iPrefix, itemIt.Value);
+				PrintItem(writer, childPrefix, itemIt.Value);
 			}
 
 			IMessageFolderIterator folderIt = value.GetFolders();
 			while( folderIt.Fetch() )
 			{
-				PrintFolder( writer, iPrefix, folderIt.Value);
+				PrintFolder( writer, childPrefix, folderIt.Value);
 			}
 		}
 
-		static private void PrintItem(TextWriter writer, string preffix, IMessageItem item)
+		static private void PrintItem(TextWriter writer, string prefix, IMessageItem item)
 		{
-			writer.WriteLine("{0}- Item <{1}> [{2}] -> {3}", preffix, item.Type, item.Id, item.AsString());
+			writer.WriteLine("{0}- Item <{1}> [{2}] -> {3}", prefix, item.Type, item.Id, item.AsString());
 		}
 	}
 }

@@ -105,7 +105,7 @@ namespace MdsApiHelper
         }
 
         /// <summary>
-        /// Adds rolling forward block to xml fields.
+        /// Adds rolling forward block to the symbol identification.
         /// </summary>
         protected void AddRollingForward(string sRootSymbolID, int rollingFOffset)
         {
@@ -124,7 +124,7 @@ namespace MdsApiHelper
         }
 
         /// <summary>
-        /// Adds rolling forward block to xml fields.
+        /// Adds rolling forward block to the symbol identification.
         /// </summary>
         protected void AddRollingForward(int sRootSymbolID, int rollingFOffset)
         {

@@ -59,10 +59,10 @@ namespace MdsApiHelper
             var quotesRequest = m_Message.GetFolder(MessageFolderName.QuotesRequest);
             if (quotesRequest != null)
             {
-                var symConatiner = quotesRequest.GetFolder(MessageFolderName.SymbolIdentificationContainer);
-                if (symConatiner != null)
+                var symContainer = quotesRequest.GetFolder(MessageFolderName.SymbolIdentificationContainer);
+                if (symContainer != null)
                 {
-                    var sym = symConatiner.CreateChild(MessageFolderName.SymbolIdentification);
+                    var sym = symContainer.CreateChild(MessageFolderName.SymbolIdentification);
                     sym.AddItem(new MessageItem(FID.UniqueSymbolName, uniqueSymbolName));
                 }
             }
@@ -79,10 +79,10 @@ namespace MdsApiHelper
             var quotesRequest = m_Message.GetFolder(MessageFolderName.QuotesRequest);
             if (quotesRequest != null)
             {
-                var symConatiner = quotesRequest.GetFolder(MessageFolderName.SymbolIdentificationContainer);
-                if (symConatiner != null)
+                var symContainer = quotesRequest.GetFolder(MessageFolderName.SymbolIdentificationContainer);
+                if (symContainer != null)
                 {
-                    var sym = symConatiner.CreateChild(MessageFolderName.SymbolIdentification);
+                    var sym = symContainer.CreateChild(MessageFolderName.SymbolIdentification);
                     sym.AddItem(new MessageItem(FID.SymbolID, symbolID));
                 }
             }
